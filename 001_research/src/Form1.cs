@@ -169,10 +169,8 @@ namespace research
 
         private void button1_Click(object sender, EventArgs e)
         {
-            // Opens Explorer with dp.log selected at a fixed path, while FindStaffInfo writes the
-            // log relative to the working directory; the two match only when the program runs from
-            // that folder.
-            Process.Start("EXPLORER.EXE", @"/select,C:\research\research\bin\debug\dp.log");
+            // Opens Explorer with dp.log, which FindStaffInfo writes in the working directory, selected.
+            Process.Start("EXPLORER.EXE", "/select," + System.IO.Path.GetFullPath("dp.log"));
         }
     }
     //＊＊＊＊＊＊＊　五線検出ルーチンここまで　＊＊＊＊＊＊＊

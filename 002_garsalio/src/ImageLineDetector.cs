@@ -13,6 +13,9 @@ namespace garsalio
         [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
         private static extern void free(void* ptr);
 
+        [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl)]
+        private static extern void* malloc(UIntPtr size);
+
         public int
         ext_ming(double* ming)
         {
