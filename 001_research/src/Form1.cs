@@ -157,14 +157,15 @@ namespace research
             p2.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
             p2.StartInfo.FileName = cmd2;
             p2.StartInfo.Arguments = opt2;
-            // Start returns without waiting for midero.exe to exit, and DeleteStaff is built
-            // from stave.dat straight after.
+            // DeleteStaff is built from the stave.dat that midero.exe writes, so wait for it to exit.
             p2.Start();
+            p2.WaitForExit();
 
             DeleteStaff q2 = new DeleteStaff(original, "stave.dat");
             pctFindStaff.Image = q2.toBitmap();
     
             q2.run();
+            dataGridView1.DataSource = q2.dataGridView1.DataSource;
         }
 
         private void button1_Click(object sender, EventArgs e)
