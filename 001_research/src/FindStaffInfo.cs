@@ -1,7 +1,7 @@
 /*
  * Builds its own StaffImage from the given image's bitmap, records its width and height, and opens
- * dp.log in append mode to write a start line. runAction has an empty body, so that logging is all
- * the class does.
+ * dp.log in append mode to write a start line. runAction runs the staff search on that copy:
+ * StaffInfo's candidate points, then DP's matching, whose drawing img then holds.
  */
 namespace research
 {
@@ -53,7 +53,13 @@ namespace research
         #region 関数定義
         public void runAction()
         {
+            StaffInfo si = new StaffInfo(img);
+            si.calc();
 
+            // DPはStaffInfoの赤い印のない元の画像で行う
+            DP dp = new DP(img);
+            dp.calc();
+            img = dp.img;
         }
     }
     #endregion

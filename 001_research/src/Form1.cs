@@ -118,6 +118,12 @@ namespace research
             if (original == null) return;
 
             _GlobalConst.iRecrrncD.Clear();
+            _GlobalConst.iVerticalDivideAry.Clear();
+            _GlobalConst.iVerticalCandidateAry.Clear();
+            _GlobalConst.iCorrespondNum.Clear();
+            _GlobalConst.iCandidateCorrespond.Clear();
+            _GlobalConst.iCandidatePoint.Clear();
+            _GlobalConst.iCandidatePointNext.Clear();
             tab1.SelectTab(tabPageFindCandidateStaff);
             //五線抽出結果表示用の画像あらかじめ初期化
             pctDPInterPolation.Image = original.toBitmap();
@@ -125,6 +131,7 @@ namespace research
             FindStaffInfo p = new FindStaffInfo(original);
             //五線探索示開始
             p.runAction();
+            pctDP.Image = p.img.toBitmap();
 
             FindStaffDll.FindStaffDll q = new FindStaffDll.FindStaffDll();
 

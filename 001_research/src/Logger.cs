@@ -1,6 +1,7 @@
 /*
  * Appends timestamped lines to a text file in code page 932. startLog(path) passes the name
- * through strPath, then opens a StreamWriter in append mode. WriteLine and Write flush after every
+ * through strPath, then opens a StreamWriter in append mode, shared with the other loggers that
+ * append to the same file. WriteLine and Write flush after every
  * call, and endLog closes the writer. Any write or endLog before startLog dereferences a null sw.
  */
 using System;
@@ -55,7 +56,7 @@ namespace research
         public void startLog()
         {
             //実際のファイル
-            sw = new System.IO.StreamWriter(strpath, true, System.Text.Encoding.GetEncoding(932));
+            sw = new System.IO.StreamWriter(new System.IO.FileStream(strpath, System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite), System.Text.Encoding.GetEncoding(932));
         }
 
         //ログ出力先を指定して開始（デバックの時に使う）

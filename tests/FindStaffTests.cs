@@ -1,0 +1,57 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using research;
+using Xunit;
+
+public class FindStaffTests
+{
+    // Opens the page as 参照(S) does and presses 五線抽出.
+    static void OpenAndFindStaff(Form1 form, string page)
+    {
+        form.openFileDialog1.FileName = page;
+        typeof(Form1).GetMethod("binarization", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+        typeof(Form1).GetMethod("btnFinfStaff_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(form, new object[] { null, EventArgs.Empty });
+    }
+
+    static void AssertSearched(Form1 form, int[] tops, int lw, int sp, int staves)
+    {
+        var rows = tops.SelectMany(t => Enumerable.Range(0, 5).SelectMany(l => Enumerable.Range(t + l * sp - 4, lw + 8)));
+        Assert.True(_GlobalConst.Pk.Skip(1).Sum(p => p.Count) >= _GlobalConst.iScdiv * staves * 3);
+        Assert.All(_GlobalConst.Pk.Skip(1).SelectMany(p => p), y => Assert.Contains(y, rows));
+        Bitmap dp = (Bitmap)form.pctDP.Image;
+        int blue = 0, green = 0;
+        for (int x = 0; x < dp.Width; x++)
+            for (int y = 0; y < dp.Height; y++)
+            {
+                Color c = dp.GetPixel(x, y);
+                if (c.ToArgb() == Color.Blue.ToArgb()) blue++;
+                if (c.ToArgb() == Color.LightGreen.ToArgb()) green++;
+            }
+        Assert.True(blue > 0 && green > 0);
+        Assert.Equal(staves.ToString(), ((DataTable)form.dataGridView1.DataSource).Rows[0]["stnum"]);
+    }
+
+    [Fact]
+    public void FindStaffRunsTheSearchAndDrawsTheDpMatchingTwice()
+    {
+        string bin = AppDomain.CurrentDomain.BaseDirectory, cwd = Environment.CurrentDirectory;
+        string large = Path.Combine(bin, "large.bmp"), small = Path.Combine(bin, "small.bmp");
+        Page.Draw(large, 800, 500, new[] { 80, 220, 360 }, 2, 12, 0);
+        Page.Draw(small, 500, 250, new[] { 60, 160 }, 1, 10, 0);
+        try
+        {
+            Environment.CurrentDirectory = bin;
+            Form1 form = new Form1();
+            OpenAndFindStaff(form, large);
+            AssertSearched(form, new[] { 80, 220, 360 }, 2, 12, 3);
+            OpenAndFindStaff(form, small);
+            AssertSearched(form, new[] { 60, 160 }, 1, 10, 2);
+        }
+        finally { Environment.CurrentDirectory = cwd; }
+    }
+}
