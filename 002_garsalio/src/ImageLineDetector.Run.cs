@@ -182,6 +182,28 @@ namespace garsalio
                     to[i] = from[i] + (int)Math.Round(shift);
         }
 
+        /*
+         * y of line l of staff s on scan line k from a line of the staff found there, at their
+         * distance on the nearest scan line where both were found; -1 where there is none
+         */
+        private static int
+        from_line(int* sy, byte* real, int s, int k, int l)
+        {
+            int n, i, j, k2;
+
+            for (n = 1; n < 5; n++)                                 /* lines l - n and l + n */
+                for (i = l - n; i <= l + n; i += 2 * n)
+                {
+                    if (i < 0 || i >= 5 || real[at(s, k, i)] == 0)
+                        continue;
+                    for (j = 1; j < SCAN; j++)                      /* scan lines k - j and k + j */
+                        for (k2 = k - j; k2 <= k + j; k2 += 2 * j)
+                            if (k2 >= 0 && k2 < SCAN && real[at(s, k2, l)] != 0 && real[at(s, k2, i)] != 0)
+                                return (sy[at(s, k, i)] + sy[at(s, k2, l)] - sy[at(s, k2, i)]);
+                }
+            return (-1);
+        }
+
         /* y of line l of staff s at x, carried along the staff's slope from scan line k and kept inside the page */
         private int
         carry(int* sy, double* sum, int* cnt, int s, int k, int l, int x, int* xs)
@@ -199,7 +221,7 @@ namespace garsalio
             int linewidth, lineintv, t;
             int* xs = stackalloc int[SCAN];
             ylinks** head = stackalloc ylinks*[SCAN];
-            int[] runh, disth, crossk, ord;
+            int[] runh, disth, crossk, support, ord;
             ylinks*[] cross;
             ylinks* y, tail;
             int* sy, cnt;
@@ -269,6 +291,13 @@ namespace garsalio
                         y = y->next->next->next->next;
                     }
 
+            /* how many neighbouring scan lines confirm each crossing */
+            support = new int[ncr];
+            for (n = 0; n < ncr; n++)
+                for (i = 0; i < ncr; i++)
+                    if (Math.Abs(crossk[i] - crossk[n]) == 1 && Math.Abs(cross[i]->y - cross[n]->y) <= ptmin / 2)
+                        support[n]++;
+
             /*
              * each crossing not on a staff found so far starts a staff, followed to both sides;
              * crossings that their neighbouring scan lines confirm start first
@@ -281,12 +310,9 @@ namespace garsalio
             for (sup = 2; sup >= 0; sup--)
                 for (n = 0; n < ncr; n++)
                 {
-                    k = crossk[n];
-                    for (i = 0, j = 0; i < ncr; i++)
-                        if (Math.Abs(crossk[i] - k) == 1 && Math.Abs(cross[i]->y - cross[n]->y) <= ptmin / 2)
-                            j++;
-                    if (j != sup)
+                    if (support[n] != sup)
                         continue;
+                    k = crossk[n];
                     for (s = 0; s < nst; s++)
                         if (cross[n]->y <= sy[at(s, k, 4)] + ptmin / 2
                             && cross[n]->next->next->next->next->y >= sy[at(s, k, 0)] - ptmin / 2)
@@ -321,23 +347,16 @@ namespace garsalio
                     {
                         if (real[at(s, k, l)] != 0)
                             continue;
-                        for (n = 1, t = -1; n < 5 && t < 0; n++)            /* lines l - n and l + n */
-                            for (i = l - n; i <= l + n && t < 0; i += 2 * n)
-                            {
-                                if (i < 0 || i >= 5 || real[at(s, k, i)] == 0)
-                                    continue;
-                                for (j = 1; j < SCAN && t < 0; j++)                 /* scan lines k - j and k + j */
-                                    for (k2 = k - j; k2 <= k + j && t < 0; k2 += 2 * j)
-                                        if (k2 >= 0 && k2 < SCAN && real[at(s, k2, l)] != 0 && real[at(s, k2, i)] != 0)
-                                            t = sy[at(s, k, i)] + sy[at(s, k2, l)] - sy[at(s, k2, i)];
-                            }
+                        if ((t = from_line(sy, real, s, k, l)) >= 0)
+                        {
+                            sy[at(s, k, l)] = t;
+                            continue;
+                        }
                         for (k1 = k - 1; k1 >= 0 && real[at(s, k1, l)] == 0; k1--)
                             ;
                         for (k2 = k + 1; k2 < SCAN && real[at(s, k2, l)] == 0; k2++)
                             ;
-                        if (t >= 0)
-                            sy[at(s, k, l)] = t;
-                        else if (k1 >= 0 && k2 < SCAN)
+                        if (k1 >= 0 && k2 < SCAN)
                             sy[at(s, k, l)] = sy[at(s, k1, l)] + (int)Math.Round((double)(sy[at(s, k2, l)] - sy[at(s, k1, l)])
                                 * (xs[k] - xs[k1]) / (xs[k2] - xs[k1]));
                         else if (k1 >= 0)
