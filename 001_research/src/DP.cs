@@ -122,7 +122,7 @@ namespace research
             }
 
 
-            tempPr_ang = double.MaxValue;
+            tempPr_ang = 0;
 
             int rcp;
 
@@ -335,14 +335,14 @@ namespace research
             Graphics g = Graphics.FromImage(getBitmap());
 
             //条件2を満たすための,求めた傾きを基準にした半直線が黒を通るか
-            double dwAngCondition2 = (R.Pk[k + 1][j] - R.Pk[k][i]) / ((int)R.iVerticalCandidateAry[k] - (int)R.iVerticalCandidateAry[k - 1]);
+            double dwAngCondition2 = (double)(R.Pk[k + 1][j] - R.Pk[k][i]) / ((int)R.iVerticalCandidateAry[k] - (int)R.iVerticalCandidateAry[k - 1]);
             int y;
             int count = 0;
             int black = 0;
             for (int x = (int)R.iVerticalCandidateAry[k - 1]; x < (int)R.iVerticalCandidateAry[k]; x++)
             {
 
-                y = (int)(R.Pk[k][i] + dwAngCondition2 * x);
+                y = (int)(R.Pk[k][i] + dwAngCondition2 * (x - (int)R.iVerticalCandidateAry[k - 1]));
 
                 if (x < 0 || x >= img.Width || y < 0 || y >= img.Height)
                     continue;
@@ -363,11 +363,11 @@ namespace research
             {
                 pLog.WriteLine("k-1={0}, i={1}, pk[k-1][i]={2}, pk[k+1][j]={3}", k - 1, i, R.Pk[k][i], R.Pk[k + 1][j]);
 
-                double dw = R.Pk[k][i] + dwAngCondition2 * (int)R.iVerticalCandidateAry[k];
+                double dw = R.Pk[k][i] + dwAngCondition2 * ((int)R.iVerticalCandidateAry[k] - (int)R.iVerticalCandidateAry[k - 1]);
                 int o = getNearPoint(dw , k);
 
                 double angle = getAngle(k, i, o);
-                if (angle >= (tempPr_ang - R.Pang) && angle <= (tempPr_ang + R.Pang))
+                if (angle >= (pr_ang - R.Pang) && angle <= (pr_ang + R.Pang))
                 {
                     if (iDummyList.Contains(R.Pk[k][i]) == false)
                     {

@@ -118,8 +118,6 @@ namespace research
             if (original == null) return;
 
             _GlobalConst.iRecrrncD.Clear();
-            _GlobalConst.iVerticalDivideAry.Clear();
-            _GlobalConst.iVerticalCandidateAry.Clear();
             _GlobalConst.iCorrespondNum.Clear();
             _GlobalConst.iCandidateCorrespond.Clear();
             _GlobalConst.iCandidatePoint.Clear();

@@ -237,10 +237,11 @@ namespace research
                     {
                         a = (double)(y2 - y1) / (double)xd;
                         int y = (int)(y1 + (double)a * (x - x1));
-                        if (isAlotOfBlack(x, y, iWidth) == false)
+                        if (isAlotOfBlack(x, Math.Max(y, 0), iWidth) == false)
                             continue;
                         for (int i = 0; i <= iWidth; i++)
-                            setPixelEx(x, y + i, col);
+                            if (y + i >= 0 && y + i < height)
+                                setPixelEx(x, y + i, col);
                     }
                 }
 

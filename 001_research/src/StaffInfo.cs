@@ -43,6 +43,7 @@ namespace research
         private void getCandidatePoints()
         {
             _GlobalConst.Pk.Clear();                       // 初期化
+            _GlobalConst.iVerticalCandidateAry.Clear();
 
             if (_GlobalConst.iScdiv == 0)
                 return;
@@ -113,12 +114,11 @@ namespace research
         //１０箇所の垂直区切り線上で黒・白の長さを調べ、平均値を取る
         private void getBlackWhiteLength()
         {
-            // cnt totals the pixels of each colour, while interval counts colour changes, plus one
-            // if the first pixel is white. B,B,W,W,B gives 3 black, 2 white and interval 2, so the
-            // averages are 1.5 and 1.0. With no change at all, interval stays 0 and the division
-            // yields Infinity or NaN.
+            // cnt totals the pixels of each colour and interval counts the runs of each colour,
+            // except a black run at the very start. W,W,B,W,B,B gives 3 black in 2 runs and 3 white
+            // in 2 runs, so both averages are 1.5. A colour with no counted run yields Infinity or NaN.
             int[] cnt = new int[2];   //{黒の長さ、白の長さ}
-            int interval = 0;
+            int[] interval = new int[2];   //{黒の数、白の数}
             bool blackwhite = false;    //最初の１点は黒（前回が白はFALSE）
 
             foreach (int x in _GlobalConst.iVerticalDivideAry)  //10回繰り返す           (1)
@@ -130,7 +130,7 @@ namespace research
                         cnt[0]++;
 
                         if (blackwhite == true)
-                            interval++;
+                            interval[0]++;
 
                         blackwhite = false;
                     }
@@ -138,7 +138,7 @@ namespace research
                     {
                         cnt[1]++;
                         if (blackwhite == false)
-                            interval++;
+                            interval[1]++;
 
                         blackwhite = true;
                     }
@@ -146,8 +146,8 @@ namespace research
             }
 
             //平均値を求める
-            _GlobalConst.dwBlackLen = (double)cnt[0] / interval;//黒の平均
-            _GlobalConst.dwWhiteLen = (double)cnt[1] / interval;//白の平均
+            _GlobalConst.dwBlackLen = (double)cnt[0] / interval[0];//黒の平均
+            _GlobalConst.dwWhiteLen = (double)cnt[1] / interval[1];//白の平均
 
         }
 
@@ -159,6 +159,7 @@ namespace research
             // 90, so x = 90 … 900.
             double div = (img.Width / (_GlobalConst.iVerticalDivide + 1));	// 区切り線の間隔（x座標）
 
+            _GlobalConst.iVerticalDivideAry.Clear();
             int k = 1;                  //区切り線の数
             do
             {

@@ -1,9 +1,9 @@
 /*
  * Holds static state shared by Form1, StaffInfo and the staff-detection steps: the x positions of
  * the divider and candidate lines, the average black and white run lengths, the candidate y points
- * in Pk, and nested lists for the DP stage. Nothing here resets itself. getCandidatePoints clears
- * Pk, and the find-staff button clears iRecrrncD and the other lists that StaffInfo and DP only
- * ever append to.
+ * in Pk, and nested lists for the DP stage. Nothing here resets itself. StaffInfo clears Pk and the
+ * x positions before it fills them, and the find-staff button clears iRecrrncD and the other lists
+ * that DP only ever appends to.
  */
 using System;
 using System.Collections.Generic;
