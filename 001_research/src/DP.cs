@@ -182,7 +182,7 @@ namespace research
             {
                 for (int j = 0; j < R.iCandidatePoint[i].Count; j++)
                 {
-                    g.DrawEllipse(new Pen(System.Drawing.Color.Blue), (int)R.iVerticalCandidateAry[i] - 5, R.iCandidatePoint[i][j] - 5, (int)5, (int)5);
+                    g.DrawEllipse(Pens.Blue, (int)R.iVerticalCandidateAry[i] - 5, R.iCandidatePoint[i][j] - 5, (int)5, (int)5);
 
                     
                     int hp2 = R.iCandidatePointNext[i][j];
@@ -192,7 +192,7 @@ namespace research
                     int pk2 = R.Pk[i + 2][hp2];
 
 
-                    g.DrawLine(new Pen(Color.LightGreen),vc, vc2,vcAry1, pk2);
+                    g.DrawLine(Pens.LightGreen,vc, vc2,vcAry1, pk2);
                 }
             }
 
@@ -373,7 +373,7 @@ namespace research
                     {
                         iDummyList.Add(R.Pk[k][i]);
                         iDummyList2.Add(o);
-                        g.DrawLine(new Pen(Color.Red), (int)R.iVerticalCandidateAry[k - 1], R.Pk[k][i], (int)R.iVerticalCandidateAry[k], (int)R.Pk[k + 1][o]);
+                        g.DrawLine(Pens.Red, (int)R.iVerticalCandidateAry[k - 1], R.Pk[k][i], (int)R.iVerticalCandidateAry[k], (int)R.Pk[k + 1][o]);
                     }
 
 

@@ -165,6 +165,7 @@ namespace research
             // DeleteStaff is built from the stave.dat that midero.exe writes, so wait for it to exit.
             p2.Start();
             p2.WaitForExit();
+            p2.Close();
 
             DeleteStaff q2 = new DeleteStaff(original, "stave.dat");
             pctFindStaff.Image = q2.toBitmap();

@@ -179,6 +179,7 @@ namespace research
                 }
             }
             bmp.Save(filename, ImageFormat.Bmp);
+            bmp.Dispose();
 
         }
 

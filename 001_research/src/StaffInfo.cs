@@ -96,11 +96,12 @@ namespace research
                             P.Add(p);
 
                             //五線候補暫定描画
-                            gc.DrawEllipse(new Pen(Color.Red), new Rectangle(x - 2, p - 2, 4, 4));
+                            gc.DrawEllipse(Pens.Red, new Rectangle(x - 2, p - 2, 4, 4));
                         }
                         cnt = 0;            //白色が出たときにいったんリセット
                     }//if p
                 }//for 2
+                cnt = 0;
                 _GlobalConst.Pk.Add(P.ToList<int>());               //更新,垂直方向の区切り線番号
                 P.Clear();
 
