@@ -14,7 +14,7 @@ public class FindStaffTests
     {
         form.openFileDialog1.FileName = page;
         typeof(Form1).GetMethod("binarization", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
-        typeof(Form1).GetMethod("btnFinfStaff_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+        typeof(Form1).GetMethod("btnFindStaff_Click", BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(form, new object[] { null, EventArgs.Empty });
     }
 

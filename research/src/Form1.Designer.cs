@@ -41,7 +41,7 @@ namespace research
             this.pctDPInterPolation = new System.Windows.Forms.PictureBox();
             this.trkBarThreshould = new System.Windows.Forms.TrackBar();
             this.txtThreshould = new System.Windows.Forms.TextBox();
-            this.btnFinfStaff = new System.Windows.Forms.Button();
+            this.btnFindStaff = new System.Windows.Forms.Button();
             this.button1 = new System.Windows.Forms.Button();
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
             this.tabPageFindCandidateStaff.SuspendLayout();
@@ -243,15 +243,15 @@ namespace research
             this.txtThreshould.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.txtThreshould.TextChanged += new System.EventHandler(this.txtThreshould_TextChanged);
             // 
-            // btnFinfStaff
+            // btnFindStaff
             // 
-            this.btnFinfStaff.Location = new System.Drawing.Point(633, 13);
-            this.btnFinfStaff.Name = "btnFinfStaff";
-            this.btnFinfStaff.Size = new System.Drawing.Size(75, 23);
-            this.btnFinfStaff.TabIndex = 5;
-            this.btnFinfStaff.Text = "五線抽出";
-            this.btnFinfStaff.UseVisualStyleBackColor = true;
-            this.btnFinfStaff.Click += new System.EventHandler(this.btnFinfStaff_Click);
+            this.btnFindStaff.Location = new System.Drawing.Point(633, 13);
+            this.btnFindStaff.Name = "btnFindStaff";
+            this.btnFindStaff.Size = new System.Drawing.Size(75, 23);
+            this.btnFindStaff.TabIndex = 5;
+            this.btnFindStaff.Text = "五線抽出";
+            this.btnFindStaff.UseVisualStyleBackColor = true;
+            this.btnFindStaff.Click += new System.EventHandler(this.btnFindStaff_Click);
             // 
             // button1
             // 
@@ -279,7 +279,7 @@ namespace research
             this.ClientSize = new System.Drawing.Size(1059, 735);
             this.Controls.Add(this.dataGridView1);
             this.Controls.Add(this.button1);
-            this.Controls.Add(this.btnFinfStaff);
+            this.Controls.Add(this.btnFindStaff);
             this.Controls.Add(this.txtThreshould);
             this.Controls.Add(this.trkBarThreshould);
             this.Controls.Add(this.btnSearch);
@@ -324,7 +324,7 @@ namespace research
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.TrackBar trkBarThreshould;
         private System.Windows.Forms.TextBox txtThreshould;
-        private System.Windows.Forms.Button btnFinfStaff;
+        private System.Windows.Forms.Button btnFindStaff;
         private System.Windows.Forms.Panel panel2;
         public System.Windows.Forms.PictureBox pctFindStaff;
         private System.Windows.Forms.TabPage tabPageDP;

@@ -113,7 +113,7 @@ namespace research
         //＊＊＊＊＊＊＊　五線検出ルーチンここから　＊＊＊＊＊＊＊
 
         //五線認識ルーチン
-        private void btnFinfStaff_Click(object sender, EventArgs e)
+        private void btnFindStaff_Click(object sender, EventArgs e)
         {
             if (original == null) return;
 
