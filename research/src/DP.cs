@@ -20,8 +20,8 @@ namespace research
         public int iHitNum; 
 
         private bool isFirstCondition1;
-        private List<int> iDummyList;               //アドレスやなんやらを防止するためだけのリスト
-        private List<int> iDummyList2;
+        private List<int> iCandidatePointBuf;               //アドレスやなんやらを防止するためだけのリスト
+        private List<int> iCandidatePointNextBuf;
 
         private int iFirstK;
 
@@ -38,8 +38,8 @@ namespace research
             pLog.startLog("dp.log");
             pLog.WriteLine("DPクラススタート");
 
-            iDummyList = new List<int>();
-            iDummyList2 = new List<int>();
+            iCandidatePointBuf = new List<int>();
+            iCandidatePointNextBuf = new List<int>();
             
             
             isFirstCondition1 = false;
@@ -163,14 +163,14 @@ namespace research
                 pLog.WriteLine("■pr_ang={0} tmpPr_ang={1} ihitNum={2}", pr_ang, tempPr_ang, iHitNum);
                 tempPr_ang = 0;
                 iHitNum = 0;
-                R.iCandidatePoint.Add(iDummyList.ToList());
-                R.iCandidatePointNext.Add(iDummyList2.ToList());
+                R.iCandidatePoint.Add(iCandidatePointBuf.ToList());
+                R.iCandidatePointNext.Add(iCandidatePointNextBuf.ToList());
 
-                int a = iDummyList.Count;
+                int a = iCandidatePointBuf.Count;
                 for (int removeCount = a; removeCount > 0; removeCount--)
                 {
-                    iDummyList.RemoveAt(0);
-                    iDummyList2.RemoveAt(0);
+                    iCandidatePointBuf.RemoveAt(0);
+                    iCandidatePointNextBuf.RemoveAt(0);
                 }
             }
 
@@ -369,10 +369,10 @@ namespace research
                 double angle = getAngle(k, i, o);
                 if (angle >= (pr_ang - R.Pang) && angle <= (pr_ang + R.Pang))
                 {
-                    if (iDummyList.Contains(R.Pk[k][i]) == false)
+                    if (iCandidatePointBuf.Contains(R.Pk[k][i]) == false)
                     {
-                        iDummyList.Add(R.Pk[k][i]);
-                        iDummyList2.Add(o);
+                        iCandidatePointBuf.Add(R.Pk[k][i]);
+                        iCandidatePointNextBuf.Add(o);
                         g.DrawLine(Pens.Red, (int)R.iVerticalCandidateAry[k - 1], R.Pk[k][i], (int)R.iVerticalCandidateAry[k], (int)R.Pk[k + 1][o]);
                     }
 
