@@ -166,8 +166,7 @@ namespace research
                 R.iCandidatePoint.Add(iCandidatePointBuf.ToList());
                 R.iCandidatePointNext.Add(iCandidatePointNextBuf.ToList());
 
-                int a = iCandidatePointBuf.Count;
-                for (int removeCount = a; removeCount > 0; removeCount--)
+                for (int removeCount = iCandidatePointBuf.Count; removeCount > 0; removeCount--)
                 {
                     iCandidatePointBuf.RemoveAt(0);
                     iCandidatePointNextBuf.RemoveAt(0);
@@ -182,17 +181,9 @@ namespace research
             {
                 for (int j = 0; j < R.iCandidatePoint[i].Count; j++)
                 {
-                    g.DrawEllipse(Pens.Blue, (int)R.iVerticalCandidateAry[i] - 5, R.iCandidatePoint[i][j] - 5, (int)5, (int)5);
+                    g.DrawEllipse(Pens.Blue, (int)R.iVerticalCandidateAry[i] - 5, R.iCandidatePoint[i][j] - 5, 5, 5);
 
-                    
-                    int hp2 = R.iCandidatePointNext[i][j];
-                    int vc = (int)R.iVerticalCandidateAry[i];
-                    int vc2 = R.iCandidatePoint[i][j];
-                    int vcAry1 = (int)R.iVerticalCandidateAry[i+1];
-                    int pk2 = R.Pk[i + 2][hp2];
-
-
-                    g.DrawLine(Pens.LightGreen,vc, vc2,vcAry1, pk2);
+                    g.DrawLine(Pens.LightGreen, (int)R.iVerticalCandidateAry[i], R.iCandidatePoint[i][j], (int)R.iVerticalCandidateAry[i + 1], R.Pk[i + 2][R.iCandidatePointNext[i][j]]);
                 }
             }
 
@@ -373,7 +364,7 @@ namespace research
                     {
                         iCandidatePointBuf.Add(R.Pk[k][i]);
                         iCandidatePointNextBuf.Add(o);
-                        g.DrawLine(Pens.Red, (int)R.iVerticalCandidateAry[k - 1], R.Pk[k][i], (int)R.iVerticalCandidateAry[k], (int)R.Pk[k + 1][o]);
+                        g.DrawLine(Pens.Red, (int)R.iVerticalCandidateAry[k - 1], R.Pk[k][i], (int)R.iVerticalCandidateAry[k], R.Pk[k + 1][o]);
                     }
 
 
@@ -416,7 +407,7 @@ namespace research
 
         private void checkBlack(int x, int y, ref int iTotalCount, ref int iBlackPixcel)
         {
-            bool isExit = false; ;
+            bool isExit = false;
 
             if (y == 0)
             {

@@ -143,7 +143,7 @@ namespace research
             {
                 for (int b = 0; b < original.Height; b++)
                 {
-                    imgdata[b, a] = (int)original.getPixelEx(a, b).R;
+                    imgdata[b, a] = original.getPixelEx(a, b).R;
                 }
             }
             original.bitmapEndAccessEx();

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.IO;
-using System.Drawing;
 
 namespace research
 {
@@ -98,7 +97,7 @@ namespace research
             {
                 for (w = 0; w < tmpL; w++)
                 {
-                    byte* ptr = (byte*)(void*)bitmapLap.Scan0;
+                    byte* ptr = (byte*)bitmapLap.Scan0;
                     int idx = w * 4 + bitmapLap.Stride * h;
                     byte b = ptr[idx], g = ptr[idx + 1], r = ptr[idx + 2];
 
@@ -120,7 +119,7 @@ namespace research
 
         public unsafe Color getPixelEx(int x, int y)
         {
-            byte* ptr = (byte*)(void*)bitmapDT.Scan0;
+            byte* ptr = (byte*)bitmapDT.Scan0;
 
             int idx = x * 4 + bitmapDT.Stride * y;
 
@@ -141,7 +140,7 @@ namespace research
 
         public unsafe void setPixelEx(int x, int y, Color col)
         {
-            byte* ptr = (byte*)(void*)bitmapDT.Scan0;
+            byte* ptr = (byte*)bitmapDT.Scan0;
 
             int idx = x * 4 + bitmapDT.Stride * y;
 
@@ -231,13 +230,13 @@ namespace research
                 int iH = iWidth / 2;
                 y1 -= iH;
                 y2 -= iH;
-                double a = (double)(y2 - y1) / (double)xd;
+                double a = (double)(y2 - y1) / xd;
                 if (x1 < x2)
                 {
                     for (int x = x1; x <= x2; x++)
                     {
-                        a = (double)(y2 - y1) / (double)xd;
-                        int y = (int)(y1 + (double)a * (x - x1));
+                        a = (double)(y2 - y1) / xd;
+                        int y = (int)(y1 + a * (x - x1));
                         if (isAlotOfBlack(x, Math.Max(y, 0), iWidth) == false)
                             continue;
                         for (int i = 0; i <= iWidth; i++)

@@ -92,7 +92,7 @@ namespace research
                         {
                             // The run covered rows y-cnt to y-1, so black rows 100..103 ended by
                             // white row 104 give cnt 4 and p = 102.
-                            int p = y - (int)(cnt / 2);               //点を決定
+                            int p = y - cnt / 2;               //点を決定
                             P.Add(p);
 
                             //五線候補暫定描画

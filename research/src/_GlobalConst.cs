@@ -71,14 +71,12 @@ namespace research
         public static string showiRecrrncD()
         {
             string strbuf = "";
-            string strtmp = "";
 
             for (int i = 0; i < iRecrrncD.Count; i++)
             {
                 for (int j = 0; j < iRecrrncD[i].Count; j++)
                 {
-                    strtmp = string.Format("iReccrrncD[{0}][{1}][k]=", i, j);
-                    strbuf += strtmp;
+                    strbuf += string.Format("iReccrrncD[{0}][{1}][k]=", i, j);
                     for (int k = 0; k < iRecrrncD[i][j].Count; k++)
                     {
                         strbuf += iRecrrncD[i][j][k].ToString();
