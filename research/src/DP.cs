@@ -258,7 +258,7 @@ namespace research
 
             ret = 1000;
             if (minimum(new[] { a, b, c }) != a)
-                iCorrespond = -1; //エラー
+                iCorrespond = R.NG; //エラー
             else
                 iCorrespond = 2;
 
