@@ -131,8 +131,6 @@ namespace research
             p.runAction();
             pctDP.Image = p.img.toBitmap();
 
-            FindStaffDll.FindStaffDll q = new FindStaffDll.FindStaffDll();
-
             int x = original.Width;
             int y = original.Height;
 

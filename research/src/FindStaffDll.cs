@@ -1,9 +1,0 @@
-/*
- * The garsalio staff finder (midero.exe's ImageLineDetector) under the name Form1 gives it.
- */
-namespace FindStaffDll
-{
-    public class FindStaffDll : garsalio.ImageLineDetector
-    {
-    }
-}
